@@ -58,6 +58,104 @@ namespace Intuit.Jalrato.Map.Features.Reporter
         private string mValue;
     }
 
+	/// <summary>
+	/// A named group of name-value pairs for a report, with nested groups of its own.
+	/// </summary>
+	public abstract class ReportInfo
+	{
+		private string mInfoDisplayName;
+		private string mSpecificationHeaderName;
+		private ArrayList mNameValuePairs = new ArrayList();
+		private ArrayList mReportInfos = new ArrayList();
+
+		public string InfoDisplayName
+		{
+			get { return mInfoDisplayName; }
+			set { mInfoDisplayName = value; }
+		}
+
+		public string SpecificationHeaderName
+		{
+			get { return mSpecificationHeaderName; }
+			set { mSpecificationHeaderName = value; }
+		}
+
+		/// <summary>
+		/// Collects the data, handing the arguments on to CollectData.
+		/// </summary>
+		protected virtual void Initialize( params object[] initializationArgs )
+		{
+			CollectData( initializationArgs );
+		}
+
+		protected virtual void CollectData( params object[] initializationArgs )
+		{
+		}
+
+		protected void AddNameValuePair( string name, string value )
+		{
+			mNameValuePairs.Add( new NameValuePair( name, value ) );
+		}
+
+		protected void AddNameValuePair( string name, bool value )
+		{
+			AddNameValuePair( name, value.ToString() );
+		}
+
+		public void AddInfo( ReportInfo info )
+		{
+			mReportInfos.Add( info );
+		}
+
+		/// <summary>
+		/// The value of the first pair with this name, or null when there is none.
+		/// </summary>
+		protected string SelectSingleNameValuePairValue( string name )
+		{
+			NameValuePairEnumerator pairs = GetNameValuePairs();
+			while ( pairs.MoveNext() )
+			{
+				if ( pairs.Current.Name == name )
+				{
+					return pairs.Current.Value;
+				}
+			}
+			return null;
+		}
+
+		/// <summary>
+		/// Adds a pair for each public readable property of the target.
+		/// </summary>
+		protected void WriteProperties( object target )
+		{
+			foreach ( System.Reflection.PropertyInfo property in target.GetType().GetProperties() )
+			{
+				if ( property.CanRead )
+				{
+					AddNameValuePair( property.Name, GetAsString( property.GetValue( target, null ) ) );
+				}
+			}
+		}
+
+		/// <summary>
+		/// "" for null, else the value's text.
+		/// </summary>
+		protected static string GetAsString( object value )
+		{
+			return value == null ? "" : value.ToString();
+		}
+
+		public virtual NameValuePairEnumerator GetNameValuePairs()
+		{
+			return new NameValuePairEnumerator( mNameValuePairs.GetEnumerator() );
+		}
+
+		public virtual ReportInfoEnumerator GetReportInfos()
+		{
+			return new ReportInfoEnumerator( mReportInfos.GetEnumerator() );
+		}
+	}
+
 	public sealed class PermissionsInfo : ReportInfo
 	{
         public PermissionsInfo( string fullName )

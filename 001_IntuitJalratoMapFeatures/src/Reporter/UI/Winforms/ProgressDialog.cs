@@ -142,7 +142,7 @@ namespace Intuit.Jalrato.Map.Features.Reporter.UI.Winforms
             // 
             // pbUpload
             // 
-            this.pbUpload.Image = ((System.Drawing.Image)(Intuit.Jalrato.Map.Features.Reporter.UI.Winforms.Resource.Animation1));
+            this.pbUpload.Image = ((System.Drawing.Image)(Intuit.Jalrato.Map.Features.Reporter.Resource.Animation1));
             this.pbUpload.ImeMode = System.Windows.Forms.ImeMode.NoControl;
             this.pbUpload.Location = new System.Drawing.Point(45, 34);
             this.pbUpload.Name = "pbUpload";
