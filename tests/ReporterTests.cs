@@ -98,6 +98,29 @@ public class ReporterTests
     }
 
     [Fact]
+    public void FileDetailInfoWithPermissionsNamesTheOwnerAndTheRightsOfTheMode()
+    {
+        string file = Path.GetTempFileName();
+        System.Diagnostics.Process.Start("chmod", "640 " + file).WaitForExit();
+        try
+        {
+            List<ReportInfo> infos = Infos(new FileDetailInfo(file, true).GetReportInfos());
+            List<string> pairs = Pairs(Assert.Single(infos.FindAll(i => i.InfoDisplayName == "Permissions Info")));
+            string read = "AccessMask=FILE_READ_DATA|AccessMask=FILE_READ_EA|AccessMask=FILE_READ_ATTRIBUTES|AccessMask=READ_CONTROL|AccessMask=SYNCHRONIZE ";
+            string readWrite = "AccessMask=FILE_READ_DATA|AccessMask=FILE_WRITE_DATA|AccessMask=FILE_APPEND_DATA|AccessMask=FILE_READ_EA|"
+                + "AccessMask=FILE_WRITE_EA|AccessMask=FILE_READ_ATTRIBUTES|AccessMask=FILE_WRITE_ATTRIBUTES|AccessMask=READ_CONTROL|AccessMask=SYNCHRONIZE ";
+            Assert.Equal(string.Join("|", "TrusteeName=" + Environment.UserName, "TrusteeDomain=" + Environment.MachineName, "AceType=Allowed", readWrite,
+                    pairs[12], "TrusteeDomain=" + Environment.MachineName, "AceType=Allowed", read,
+                    "TrusteeName=Everyone", "TrusteeDomain=", "AceType=Allowed"),
+                string.Join("|", pairs));
+        }
+        finally
+        {
+            File.Delete(file);
+        }
+    }
+
+    [Fact]
     public void RegistryContentsInfoReadsAKeyAndItsSubKeys()
     {
         string path = @"Software\ReporterTests" + Guid.NewGuid().ToString("N");
