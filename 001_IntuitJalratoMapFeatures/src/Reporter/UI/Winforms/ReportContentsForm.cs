@@ -45,6 +45,7 @@ namespace Intuit.Jalrato.Map.Features.Reporter.UI.Winforms
 			CancelButton = mClose;
 			AcceptButton = mClose;
 			Controls.AddRange(new Control[] { mAbout, mContents, mPrivacy, mClose });
+			ActiveControl = mClose;
 		}
 
 		public Uri PrivacyPolicyUri
