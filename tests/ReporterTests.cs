@@ -150,6 +150,20 @@ public class ReporterTests
     }
 
     [Fact]
+    public void PerformanceInfoKeepsAnErrorOfItsBackgroundThread()
+    {
+        ReportInfo first = Infos(new PerformanceInfo().GetReportInfos())[0];
+        if (Type.GetType("Mono.Runtime") == null)
+        {
+            Assert.Equal("PerformanceInfo", first.InfoDisplayName);
+            return;
+        }
+        // Under Mono Process.MaxWorkingSet throws, and the collecting thread keeps that as an ErrorInfo.
+        Assert.Equal("Error Info", first.InfoDisplayName);
+        Assert.Contains("Type=System.ComponentModel.Win32Exception", Pairs(first));
+    }
+
+    [Fact]
     public void UserInfoNamesTheAccount()
     {
         Assert.Contains(Environment.UserName, new UserInfo().CurrentPrincipalName);
