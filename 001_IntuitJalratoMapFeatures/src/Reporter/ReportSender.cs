@@ -78,7 +78,7 @@ namespace Intuit.Jalrato.Map.Features.Reporter
 			return true;
 		}
 
-		// Each step but the last ones checks for a cancel first, so a cancelled send goes no further.
+		// Each step but Cancelled and Error checks for a cancel first, so a cancelled send goes no further.
 		private void RaiseSendCallback( SendStatus status, string message )
 		{
 			if ( mCancelRequested && status != SendStatus.Cancelled && status != SendStatus.Error )
