@@ -41,8 +41,11 @@ static class Program
         config.Introduction = "ReporterExample has looked at the files you named. Send the report to save it in " + args[0] + ".";
         config.CanCollectUserInfo = true;
         config.DefaultSelection = DefaultReportingBehavior.SendAnonymous;
-        ReportController controller = new ReportController(new ProblemReportView(config), report,
-            new FileReportSender(args[0], new XmlReportFormatter()));
-        return controller.ShowModal() == DialogResult.OK ? 0 : 1;
+        using (ProblemReportView view = new ProblemReportView(config))
+        {
+            ReportController controller = new ReportController(view, report,
+                new FileReportSender(args[0], new XmlReportFormatter()));
+            return controller.ShowModal() == DialogResult.OK ? 0 : 1;
+        }
     }
 }

@@ -75,6 +75,7 @@ namespace Intuit.Jalrato.Map.Features.Reporter.UI.Winforms
 				{
 					components.Dispose();
 				}
+				mProgressDialog.Dispose();
 			}
 			base.Dispose(disposing);
 		}
