@@ -318,6 +318,10 @@ namespace Intuit.Jalrato.Map.Features.Reporter.UI.Winforms
             // InitializeComponent, so an added link covers the same characters of the label text.
             LINK_START = 36;
             LINK_LENGTH = 24;
+
+            // The handle is created on the constructing UI thread, so Update always sees
+            // InvokeRequired on the send thread, even before ShowDialog.
+            CreateHandle();
         }
 
         /// <summary>
