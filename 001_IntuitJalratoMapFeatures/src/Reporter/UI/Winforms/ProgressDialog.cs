@@ -366,9 +366,10 @@ namespace Intuit.Jalrato.Map.Features.Reporter.UI.Winforms
             lock ( this )
             {
                 Uri retval = null;
-                if ( mNoReplyDetails.Links.Count > 0 )
+                if ( mNoReplyDetails.Links.Count > 0 && mNoReplyDetails.Links[0].LinkData != null )
                 {
-                    // LinkData holds the AbsoluteUri string stored by SetCustomerSupportUri.
+                    // LinkData holds the AbsoluteUri string stored by SetCustomerSupportUri; the
+                    // designer's link has none before that.
                     retval = new Uri( mNoReplyDetails.Links[0].LinkData.ToString() );
                 }
                 return retval;
