@@ -228,8 +228,9 @@ namespace Intuit.Jalrato.Map.Features.Reporter
             String strSize = "";
             long lNewSize = 0;
 
-            // Sizes from 1 to 1023 show as "1 KB", so a non-zero size never reads as zero.
-            if (lSize < 1024)
+            // Byte sizes from 1 to 1023 show as "1 KB", so a non-zero size never reads as zero.
+            // A size already in kilobytes is only formatted.
+            if (lSize < 1024 && !booleanFormatOnly)
             {
                 if (lSize == 0)
                     strSize = "0";
