@@ -28,44 +28,47 @@ namespace Intuit.Jalrato.Map.Features.Reporter
         /// <param name="initializationArgs">Any arguments required by the collecting process</param>
 		protected override void CollectData(params Object[] initializationArgs)
 		{		
-            // The Process object is never disposed here; it is read only within this call.
+            // The Process object is read only within this call and disposed at its end.
             Process proc = null;
             proc = System.Diagnostics.Process.GetCurrentProcess();
 
-            // performance information is not available on Windows 98 and WinMe
-            if (!WindowsVersion.IsWindows98() && !WindowsVersion.IsWindowsME())
+            using (proc)
             {
-                // Every name passed below must be non-empty, since AddCustomNameValuePair rejects
-                // empty or null names.
-                CustomInfo proccessPerformanceInfo = new CustomInfo("PerformanceInfo");
+                // performance information is not available on Windows 98 and WinMe
+                if (!WindowsVersion.IsWindows98() && !WindowsVersion.IsWindowsME())
+                {
+                    // Every name passed below must be non-empty, since AddCustomNameValuePair rejects
+                    // empty or null names.
+                    CustomInfo proccessPerformanceInfo = new CustomInfo("PerformanceInfo");
 
-                // Responding is the only value here that asks the window thread; the rest are
-                // memory and time counters read from the process.
-                proccessPerformanceInfo.AddCustomNameValuePair("AppUIResponding", proc.Responding.ToString(CultureInfo.InvariantCulture));
-                // MaxWorkingSet and MinWorkingSet are IntPtr values, so their text follows the
-                // pointer size rather than a fixed 64-bit width.
-                proccessPerformanceInfo.AddCustomNameValuePair("MaxWorkingSet", proc.MaxWorkingSet.ToString());
-                proccessPerformanceInfo.AddCustomNameValuePair("MinWorkingSet", proc.MinWorkingSet.ToString());
-                proccessPerformanceInfo.AddCustomNameValuePair("NonpagedSystemMemorySize", proc.NonpagedSystemMemorySize64.ToString(CultureInfo.InvariantCulture));
-                proccessPerformanceInfo.AddCustomNameValuePair("PagedMemorySize", proc.PagedMemorySize64.ToString(CultureInfo.InvariantCulture));
-                proccessPerformanceInfo.AddCustomNameValuePair("PagedSystemMemorySize", proc.PagedSystemMemorySize64.ToString(CultureInfo.InvariantCulture));
-                proccessPerformanceInfo.AddCustomNameValuePair("PeakPagedMemorySize", proc.PeakPagedMemorySize64.ToString(CultureInfo.InvariantCulture));
-                proccessPerformanceInfo.AddCustomNameValuePair("PeakVirtualMemorySize", proc.PeakVirtualMemorySize64.ToString(CultureInfo.InvariantCulture));
-                proccessPerformanceInfo.AddCustomNameValuePair("PeakWorkingSet", proc.PeakWorkingSet64.ToString(CultureInfo.InvariantCulture));
-                proccessPerformanceInfo.AddCustomNameValuePair("PrivateMemorySize", proc.PrivateMemorySize64.ToString(CultureInfo.InvariantCulture));
-                // TimeSpan text uses the invariant "c" form either way, for example
-                // 00:00:02.5000000.
-                proccessPerformanceInfo.AddCustomNameValuePair("TotalProcessorTime", proc.TotalProcessorTime.ToString());
-                proccessPerformanceInfo.AddCustomNameValuePair("UserProcessorTime", proc.UserProcessorTime.ToString());
+                    // Responding is the only value here that asks the window thread; the rest are
+                    // memory and time counters read from the process.
+                    proccessPerformanceInfo.AddCustomNameValuePair("AppUIResponding", proc.Responding.ToString(CultureInfo.InvariantCulture));
+                    // MaxWorkingSet and MinWorkingSet are IntPtr values, so their text follows the
+                    // pointer size rather than a fixed 64-bit width.
+                    proccessPerformanceInfo.AddCustomNameValuePair("MaxWorkingSet", proc.MaxWorkingSet.ToString());
+                    proccessPerformanceInfo.AddCustomNameValuePair("MinWorkingSet", proc.MinWorkingSet.ToString());
+                    proccessPerformanceInfo.AddCustomNameValuePair("NonpagedSystemMemorySize", proc.NonpagedSystemMemorySize64.ToString(CultureInfo.InvariantCulture));
+                    proccessPerformanceInfo.AddCustomNameValuePair("PagedMemorySize", proc.PagedMemorySize64.ToString(CultureInfo.InvariantCulture));
+                    proccessPerformanceInfo.AddCustomNameValuePair("PagedSystemMemorySize", proc.PagedSystemMemorySize64.ToString(CultureInfo.InvariantCulture));
+                    proccessPerformanceInfo.AddCustomNameValuePair("PeakPagedMemorySize", proc.PeakPagedMemorySize64.ToString(CultureInfo.InvariantCulture));
+                    proccessPerformanceInfo.AddCustomNameValuePair("PeakVirtualMemorySize", proc.PeakVirtualMemorySize64.ToString(CultureInfo.InvariantCulture));
+                    proccessPerformanceInfo.AddCustomNameValuePair("PeakWorkingSet", proc.PeakWorkingSet64.ToString(CultureInfo.InvariantCulture));
+                    proccessPerformanceInfo.AddCustomNameValuePair("PrivateMemorySize", proc.PrivateMemorySize64.ToString(CultureInfo.InvariantCulture));
+                    // TimeSpan text uses the invariant "c" form either way, for example
+                    // 00:00:02.5000000.
+                    proccessPerformanceInfo.AddCustomNameValuePair("TotalProcessorTime", proc.TotalProcessorTime.ToString());
+                    proccessPerformanceInfo.AddCustomNameValuePair("UserProcessorTime", proc.UserProcessorTime.ToString());
 
-                proccessPerformanceInfo.AddCustomNameValuePair("VirtualMemorySize", proc.VirtualMemorySize64.ToString(CultureInfo.InvariantCulture));
-                proccessPerformanceInfo.AddCustomNameValuePair("WorkingSet", proc.WorkingSet64.ToString(CultureInfo.InvariantCulture));
+                    proccessPerformanceInfo.AddCustomNameValuePair("VirtualMemorySize", proc.VirtualMemorySize64.ToString(CultureInfo.InvariantCulture));
+                    proccessPerformanceInfo.AddCustomNameValuePair("WorkingSet", proc.WorkingSet64.ToString(CultureInfo.InvariantCulture));
 
-                proccessPerformanceInfo.AddCustomNameValuePair("PriorityClass", proc.PriorityClass.ToString());
+                    proccessPerformanceInfo.AddCustomNameValuePair("PriorityClass", proc.PriorityClass.ToString());
 
-                // Processor and memory details are gathered below even when this group is skipped
-                // on Windows 98 or Me.
-                AddInfo(proccessPerformanceInfo);
+                    // Processor and memory details are gathered below even when this group is skipped
+                    // on Windows 98 or Me.
+                    AddInfo(proccessPerformanceInfo);
+                }
             }
 
             // These two helpers catch their own exceptions, so a WMI failure in one still lets the

@@ -416,6 +416,7 @@ namespace Intuit.Jalrato.Map.Features.Reporter.UI.Winforms
 				popup.Icon = this.Icon;
 				popup.PrivacyPolicyUri = PrivacyPolicyUri;
 				popup.ShowDialog(mReport);
+				popup.Dispose();
 
 				Enabled = true;
 			}

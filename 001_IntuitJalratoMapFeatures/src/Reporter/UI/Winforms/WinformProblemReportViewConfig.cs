@@ -74,8 +74,11 @@ namespace Intuit.Jalrato.Map.Features.Reporter.UI.Winforms
             CanCollectUserInfo = false;
 
             // ExtractAssociatedIcon reads the icon of the running executable; the Icon is
-            // converted to a Bitmap and is not kept.
-            ProductIcon = Icon.ExtractAssociatedIcon(System.Windows.Forms.Application.ExecutablePath).ToBitmap();
+            // converted to a Bitmap and disposed, so only the Bitmap is kept.
+            using (Icon icon = Icon.ExtractAssociatedIcon(System.Windows.Forms.Application.ExecutablePath))
+            {
+                ProductIcon = icon.ToBitmap();
+            }
 
             CustomerSupportUri = null;
             // The desktop window is the default owner, so modal dialogs always have a parent, even
