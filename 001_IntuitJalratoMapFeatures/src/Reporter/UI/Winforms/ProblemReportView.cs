@@ -33,8 +33,8 @@ namespace Intuit.Jalrato.Map.Features.Reporter.UI.Winforms
 
 		private IWin32Window mOwner;
 
-		private ReportController.SendEventHandler __sendClicked;
-		private ReportController.CancelEventHandler __cancelClicked;
+		private ReportController.SendEventHandler mSendClicked;
+		private ReportController.CancelEventHandler mCancelClicked;
 
 		public ProblemReportView() : this(null)
 		{
@@ -135,14 +135,14 @@ namespace Intuit.Jalrato.Map.Features.Reporter.UI.Winforms
 			{
 				lock (this)
 				{
-					this.__sendClicked = new ReportController.SendEventHandler(this.__sendClicked + value);
+					this.mSendClicked = new ReportController.SendEventHandler(this.mSendClicked + value);
 				}
 			}
 			remove
 			{
 				lock (this)
 				{
-					this.__sendClicked = new ReportController.SendEventHandler(this.__sendClicked - value);
+					this.mSendClicked = new ReportController.SendEventHandler(this.mSendClicked - value);
 				}
 			}
 		}
@@ -153,14 +153,14 @@ namespace Intuit.Jalrato.Map.Features.Reporter.UI.Winforms
 			{
 				lock (this)
 				{
-					this.__cancelClicked = new ReportController.CancelEventHandler(this.__cancelClicked + value);
+					this.mCancelClicked = new ReportController.CancelEventHandler(this.mCancelClicked + value);
 				}
 			}
 			remove
 			{
 				lock (this)
 				{
-					this.__cancelClicked = new ReportController.CancelEventHandler(this.__cancelClicked - value);
+					this.mCancelClicked = new ReportController.CancelEventHandler(this.mCancelClicked - value);
 				}
 			}
 		}
@@ -370,7 +370,7 @@ namespace Intuit.Jalrato.Map.Features.Reporter.UI.Winforms
 				Visible = false;
 
 				//This allows the Progress dialog to cancel the request.
-				mProgressDialog.CancelClicked += __cancelClicked;
+				mProgressDialog.CancelClicked += mCancelClicked;
 			
 				// User info must be added before the send event is raised, or the background send
 				// would go out without it.
@@ -378,11 +378,11 @@ namespace Intuit.Jalrato.Map.Features.Reporter.UI.Winforms
 				{
 					mReport.AddInfo(mInstructionsPage.UserInfo);
 				}
-				if (__sendClicked != null)
+				if (mSendClicked != null)
 				{
 					// UpdateStatus is handed over so that status updates from the send reach the
 					// progress dialog.
-					__sendClicked(this, new SendEventArgs(new SendProgressUpdatedEventHandler(UpdateStatus)));
+					mSendClicked(this, new SendEventArgs(new SendProgressUpdatedEventHandler(UpdateStatus)));
 				}
 				// The progress dialog's result becomes this form's result.
 				DialogResult = mProgressDialog.ShowDialog(this);
@@ -392,8 +392,8 @@ namespace Intuit.Jalrato.Map.Features.Reporter.UI.Winforms
 		private void mCancelButton_Click(object sender, EventArgs e)
 		{
 			// Listeners are told about the cancel before the form closes with Cancel.
-			if (__cancelClicked != null)
-				__cancelClicked(this, e);
+			if (mCancelClicked != null)
+				mCancelClicked(this, e);
 			DialogResult = DialogResult.Cancel;
 		}
 
