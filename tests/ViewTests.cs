@@ -29,6 +29,22 @@ public class ViewTests
     }
 
     [Fact]
+    public void ARemovedCancelHandlerIsNoLongerCalled()
+    {
+        ProblemReportView view = new ProblemReportView();
+        int calls = 0;
+        ReportController.CancelEventHandler counter = delegate { calls++; };
+        ReportController.CancelEventHandler removed = delegate { calls += 10; };
+        view.CancelClicked += counter;
+        view.CancelClicked += removed;
+        view.CancelClicked -= removed;
+        view.Shown += delegate { ((Button)view.CancelButton).PerformClick(); };
+
+        Assert.Equal(DialogResult.Cancel, view.ShowModal(new ProblemReport("ReporterTests")));
+        Assert.Equal(1, calls);
+    }
+
+    [Fact]
     public void ReportContentsFormShowsTheReportAsXml()
     {
         ReportContentsForm form = new ReportContentsForm("Contents");

@@ -135,14 +135,14 @@ namespace Intuit.Jalrato.Map.Features.Reporter.UI.Winforms
 			{
 				lock (this)
 				{
-					this.mSendClicked = new ReportController.SendEventHandler(this.mSendClicked + value);
+					this.mSendClicked += value;
 				}
 			}
 			remove
 			{
 				lock (this)
 				{
-					this.mSendClicked = new ReportController.SendEventHandler(this.mSendClicked - value);
+					this.mSendClicked -= value;
 				}
 			}
 		}
@@ -153,14 +153,14 @@ namespace Intuit.Jalrato.Map.Features.Reporter.UI.Winforms
 			{
 				lock (this)
 				{
-					this.mCancelClicked = new ReportController.CancelEventHandler(this.mCancelClicked + value);
+					this.mCancelClicked += value;
 				}
 			}
 			remove
 			{
 				lock (this)
 				{
-					this.mCancelClicked = new ReportController.CancelEventHandler(this.mCancelClicked - value);
+					this.mCancelClicked -= value;
 				}
 			}
 		}
