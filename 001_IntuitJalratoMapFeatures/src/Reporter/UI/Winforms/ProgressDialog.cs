@@ -39,7 +39,7 @@ namespace Intuit.Jalrato.Map.Features.Reporter.UI.Winforms
             this.mCancel = new System.Windows.Forms.Button();
             this.mDone = new System.Windows.Forms.Button();
             this.mThanksPanel = new System.Windows.Forms.Panel();
-            this.label1 = new System.Windows.Forms.Label();
+            this.mNoReplyLabel = new System.Windows.Forms.Label();
             this.mNoReplyDetails = new System.Windows.Forms.LinkLabel();
             this.mThanksLabel = new System.Windows.Forms.Label();
             this.pbUpload = new System.Windows.Forms.PictureBox();
@@ -96,7 +96,7 @@ namespace Intuit.Jalrato.Map.Features.Reporter.UI.Winforms
             // 
             // mThanksPanel
             // 
-            this.mThanksPanel.Controls.Add(this.label1);
+            this.mThanksPanel.Controls.Add(this.mNoReplyLabel);
             this.mThanksPanel.Controls.Add(this.mNoReplyDetails);
             this.mThanksPanel.Controls.Add(this.mThanksLabel);
             this.mThanksPanel.Controls.Add(this.mThanksDetails);
@@ -106,16 +106,16 @@ namespace Intuit.Jalrato.Map.Features.Reporter.UI.Winforms
             this.mThanksPanel.TabIndex = 21;
             this.mThanksPanel.Visible = false;
             // 
-            // label1
+            // mNoReplyLabel
             // 
-            this.label1.AutoSize = true;
-            this.label1.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold);
-            this.label1.ImeMode = System.Windows.Forms.ImeMode.NoControl;
-            this.label1.Location = new System.Drawing.Point(5, 65);
-            this.label1.Name = "label1";
-            this.label1.Size = new System.Drawing.Size(217, 13);
-            this.label1.TabIndex = 8;
-            this.label1.Text = "Normally you will NOT receive a reply.";
+            this.mNoReplyLabel.AutoSize = true;
+            this.mNoReplyLabel.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold);
+            this.mNoReplyLabel.ImeMode = System.Windows.Forms.ImeMode.NoControl;
+            this.mNoReplyLabel.Location = new System.Drawing.Point(5, 65);
+            this.mNoReplyLabel.Name = "mNoReplyLabel";
+            this.mNoReplyLabel.Size = new System.Drawing.Size(217, 13);
+            this.mNoReplyLabel.TabIndex = 8;
+            this.mNoReplyLabel.Text = "Normally you will NOT receive a reply.";
             // 
             // mNoReplyDetails
             // 
@@ -295,7 +295,7 @@ namespace Intuit.Jalrato.Map.Features.Reporter.UI.Winforms
         private Panel mErrorEncounteredPanel;
         private Label mErrorEncounteredLabel;
         private LinkLabel mErrorEncounteredDetailLabel;
-        private Label label1;
+        private Label mNoReplyLabel;
         private LinkLabel mNoReplyDetails;
     }
 
