@@ -53,7 +53,7 @@ namespace Intuit.Application.ProSeries.FirmInfo
             int i;
             for (i = 0; i != chars.Length; i++)
             {
-                int intValue = (int) chars[i];
+                int intValue = chars[i];
                 // Only ASCII digits and letters add their character codes; punctuation and other
                 // characters are skipped. After ToUpper the lowercase range rarely matches.
                 if (intValue >= 48 && intValue <= 57)

@@ -38,7 +38,7 @@ namespace Intuit.Application.ProSeries.FirmInfo
                 throw new System.ArgumentNullException();
             }
             // At most one primary firm may be added; any number of additional firms may be.
-            if ((object)firm is PrimaryFirm && this.GetPrimaryFirm() != null)
+            if (firm is PrimaryFirm && this.GetPrimaryFirm() != null)
             {
                 throw new System.ArgumentException("primary firm already exists");
             }

@@ -44,7 +44,7 @@ namespace Intuit.Application.ProSeries.FirmInfo
 
             char[] chrs = builder.ToString().ToCharArray();
             for(int i = 0;i < chrs.Length; i++)
-                hashValue = hashValue + (int)chrs[i];
+                hashValue = hashValue + chrs[i];
 
             // Taken modulo 99999 the result is 0 to 99998.
             hashValue = hashValue*KEY*KEY;

@@ -29,8 +29,7 @@ namespace Intuit.Jalrato.Map.Features.Reporter
 		protected override void CollectData(params Object[] initializationArgs)
 		{		
             // The Process object is read only within this call and disposed at its end.
-            Process proc = null;
-            proc = System.Diagnostics.Process.GetCurrentProcess();
+            Process proc = Process.GetCurrentProcess();
 
             using (proc)
             {
@@ -213,7 +212,7 @@ namespace Intuit.Jalrato.Map.Features.Reporter
             else
             {
                 // The float division keeps the fraction, so 2400 becomes 2.4 and not 2.
-                fSpeed = lSpeed / (float)1000;
+                fSpeed = lSpeed / 1000f;
 
                 strSpeed = fSpeed.ToString(CultureInfo.InvariantCulture) + "G Hz";
             }

@@ -183,7 +183,7 @@ namespace Intuit.Jalrato.Map.Features.Reporter
 			// "." addresses the local machine.
 			path.Server = ".";
 			path.NamespacePath = @"root\cimv2";
-			path.RelativePath = @"" + String.Format( System.Globalization.CultureInfo.InvariantCulture, "Win32_LogicalFileSecuritySetting.Path='{0}'", fullPath );
+			path.RelativePath = String.Format( System.Globalization.CultureInfo.InvariantCulture, "Win32_LogicalFileSecuritySetting.Path='{0}'", fullPath );
 		
 			ManagementObject managementObject = new ManagementObject( path );
 		
