@@ -2,13 +2,7 @@ using System;
 using System.Resources;
 using Microsoft.Win32;
 
-
-
-
-
-
 using Intuit.Jalrato.Map.Core.ExceptionHandling;
-using Intuit.Jalrato.Map;
 
 namespace Intuit.Jalrato.Map.Features.Reporter
 {

@@ -1,12 +1,6 @@
 using System;
 
 using Intuit.Jalrato.Map.Core.ExceptionHandling;
-using Intuit.Jalrato.Map;
-
-
-
-
-
 using Intuit.Jalrato.Map.SharedUIToolkit;
 
 namespace Intuit.Jalrato.Map.Features.Reporter

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Data;
 using System.Windows.Forms;
-using Intuit.Jalrato.Map;
 using Intuit.Jalrato.Map.Core.ExceptionHandling;
 using System.Diagnostics;
 

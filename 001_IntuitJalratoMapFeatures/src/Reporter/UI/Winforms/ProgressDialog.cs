@@ -1,7 +1,5 @@
 using System;
 using System.Windows.Forms;
-using Intuit.Jalrato.Map.Features.Reporter;
-using Intuit.Jalrato.Map.Features.Reporter.UI.Winforms;
 
 namespace Intuit.Jalrato.Map.Features.Reporter.UI.Winforms
 {
