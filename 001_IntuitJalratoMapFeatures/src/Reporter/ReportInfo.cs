@@ -219,16 +219,16 @@ namespace Intuit.Jalrato.Map.Features.Reporter
 		
 				// Each ACE adds pairs under the same names, so names repeat, and only their order
 				// ties a mask to its trustee.
-				foreach ( ManagementBaseObject trustee in daclObject )
+				foreach ( ManagementBaseObject ace in daclObject )
 				{
-					ManagementBaseObject trustObject = ( ManagementBaseObject ) trustee[ "Trustee" ];
+					ManagementBaseObject trustee = ( ManagementBaseObject ) ace[ "Trustee" ];
 				
-					AddNameValuePair( "TrusteeName", GetAsString( trustObject.Properties[ "Name" ].Value ) );
-					AddNameValuePair( "TrusteeDomain", GetAsString( trustObject.Properties[ "Domain" ].Value ) );
+					AddNameValuePair( "TrusteeName", GetAsString( trustee.Properties[ "Name" ].Value ) );
+					AddNameValuePair( "TrusteeDomain", GetAsString( trustee.Properties[ "Domain" ].Value ) );
 				
 					// Only AceType 1 is reported as Denied; every other type is reported as
 					// Allowed.
-					if ( ( trustee[ "AceType" ].ToString() ) == "1" )
+					if ( ( ace[ "AceType" ].ToString() ) == "1" )
 					{
 						AddNameValuePair( "AceType", "Denied" );
 					}
@@ -237,7 +237,7 @@ namespace Intuit.Jalrato.Map.Features.Reporter
 						AddNameValuePair( "AceType", "Allowed" );
 					}
 				
-					uint accessMask = ( uint ) trustee[ "AccessMask" ];
+					uint accessMask = ( uint ) ace[ "AccessMask" ];
 			
 					// In the default unchecked context this cast keeps the bit pattern, so bit 31
 					// survives. BitArray then yields bit 0 first. For example, 0x00120089 gives
