@@ -29,9 +29,7 @@ namespace Intuit.Jalrato.Map.Features.Reporter
 		protected override void CollectData(params Object[] initializationArgs)
 		{		
             // The Process object is read only within this call and disposed at its end.
-            Process proc = Process.GetCurrentProcess();
-
-            using (proc)
+            using (Process proc = Process.GetCurrentProcess())
             {
                 // performance information is not available on Windows 98 and WinMe
                 if (!WindowsVersion.IsWindows98() && !WindowsVersion.IsWindowsME())
